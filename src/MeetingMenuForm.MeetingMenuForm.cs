@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Net.Sockets;
 using System.Web;
 using System.Windows.Forms;
@@ -127,7 +128,7 @@ namespace mimenex
         {
             try {
                 bool b = false;//标记，用于判断该窗体是否已经打开过
-                foreach (Form frm in Application.OpenForms)//遍历所有已打开的窗体
+                foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("MTQD" == frm.Name)
                     {
@@ -168,7 +169,7 @@ namespace mimenex
             try
             {
                 bool b = false;//标记，用于判断该窗体是否已经打开过
-                foreach (Form frm in Application.OpenForms)//遍历所有已打开的窗体
+                foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("SJTJ" == frm.Name)
                     {
@@ -203,7 +204,7 @@ namespace mimenex
             try
             {
                 bool b = false;//标记，用于判断该窗体是否已经打开过
-                foreach (Form frm in Application.OpenForms)//遍历所有已打开的窗体
+                foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("DNHJYGL" == frm.Name)
                     {
@@ -238,7 +239,7 @@ namespace mimenex
             try
             {
                 bool b = false;//标记，用于判断该窗体是否已经打开过
-                foreach (Form frm in Application.OpenForms)//遍历所有已打开的窗体
+                foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("BMMTGL" == frm.Name)
                     {
@@ -275,7 +276,7 @@ namespace mimenex
             try
             {
                 bool b = false;//标记，用于判断该窗体是否已经打开过
-                foreach (Form frm in Application.OpenForms)//遍历所有已打开的窗体
+                foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("MTGL" == frm.Name)
                     {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace mimenex
@@ -128,7 +129,7 @@ namespace mimenex
             try
             {
                 bool flag = false;
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSMTJ" == form.Name)
                     {
@@ -162,7 +163,7 @@ namespace mimenex
             try
             {
                 bool flag = false;
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("RobotPush" == form.Name)
                     {
@@ -196,7 +197,7 @@ namespace mimenex
             try
             {
                 bool flag = false;
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("LSSQSGL" == form.Name)
                     {
@@ -230,7 +231,7 @@ namespace mimenex
             try
             {
                 bool flag = false;
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSXYHGL" == form.Name)
                     {
@@ -264,7 +265,7 @@ namespace mimenex
             try
             {
                 bool flag = false;
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSXPG" == form.Name)
                     {
@@ -298,7 +299,7 @@ namespace mimenex
             try
             {
                 bool flag = false;
-                foreach (Form form in Application.OpenForms)
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSMBI" == form.Name)
                     {
