@@ -46,14 +46,11 @@ namespace mimenex
         }
 
         /// <summary>
-        /// Closes the window; a second call does nothing.
+        /// Closes the window; a second call is harmless.
         /// </summary>
         public void CloseWaitForm()
         {
-            if (!form.IsDisposed)
-            {
-                form.Close();
-            }
+            form.Close();
         }
     }
 }
