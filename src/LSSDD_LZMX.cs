@@ -237,13 +237,14 @@ namespace mimenex
                     MessageBox.Show("请选择零售商！      ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                // The first selected cell's value becomes {0} of the detail template.
-                RetailerID = dataGridView1.SelectedCells[0].Value.ToString();
+                // The selected row's first cell, the retailer ID, becomes {0} of the detail template.
+                RetailerID = dataGridView1.SelectedRows[0].Cells[0].Value.ToString();
                 // Must be switched before the constructor, because the new instance's Load reads
                 // the shared LXID.
                 LXID = 1;
                 LSSDD_LZMX lsdw = new LSSDD_LZMX();
                 lsdw.ShowDialog();
+                lsdw.Dispose();
                 // Restored after the modal dialog closes, so this instance's export name and
                 // double-click keep summary behaviour.
                 LXID = 2;

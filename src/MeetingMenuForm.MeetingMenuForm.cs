@@ -37,6 +37,7 @@ namespace mimenex
                 PermissionQueryText = Convert.ToString(SqlHelper.Scalar(xx));
                 string sql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=5  ";
                 Locationtpl=Convert.ToString(SqlHelper.Scalar(sql));
+                BTID = 0;
                 if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryText, SqlHelper.UserID,"MTGL"))) > 0)
                 {
                     pictureBox5.Visible = true;

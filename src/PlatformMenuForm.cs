@@ -33,6 +33,7 @@ namespace mimenex
                 PlatformMenuForm.PermissionQueryTemplate = Convert.ToString(SqlHelper.Scalar(sql));
                 string sql2 = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=5  ";
                 PlatformMenuForm.Locationtpl = Convert.ToString(SqlHelper.Scalar(sql2));
+                PlatformMenuForm.BTID = 0;
                 if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "DNHSMGL"))) > 0)
                 {
                     pictureBox1.Visible = true;

@@ -15,8 +15,6 @@ namespace mimenex.Tests
         private static Form OpenMenu(Func<Form> create, string userID)
         {
             SqlHelper.UserID = userID;
-            PlatformMenuForm.BTID = 0;
-            MeetingMenuForm.BTID = 0;
             Form menu = create();
             Assert.Empty(Ui.Run(menu.Show));
             return menu;
@@ -24,24 +22,28 @@ namespace mimenex.Tests
 
         /// <summary>
         /// User 1002 holds some grants: those buttons take the stored locations 1, 2, 3 in the
-        /// order the menu checks them, and the rest stay hidden.
+        /// order the menu checks them, and the rest stay hidden, each time the menu opens.
         /// </summary>
         [Theory]
         [InlineData(true, new[] { "pictureBox4", "pictureBox3", "pictureBox6" }, new[] { "pictureBox1", "pictureBox2", "pictureBox5" })]
         [InlineData(false, new[] { "pictureBox2", "pictureBox3" }, new[] { "pictureBox5", "pictureBox1", "pictureBox4" })]
         public void MenuShowsGrantedButtonsAtStoredLocationsInGrantOrder(bool platform, string[] shown, string[] hidden)
         {
-            Form menu = OpenMenu(() => platform ? (Form)new PlatformMenuForm() : new MeetingMenuForm(), "1002");
             Point[] locations = { new Point(39, 56), new Point(320, 56), new Point(600, 56) };
-            for (int i = 0; i < shown.Length; i++)
+            for (int opening = 0; opening < 2; opening++)
             {
-                PictureBox button = Ui.Find<PictureBox>(menu, shown[i]);
-                Assert.True(button.Visible, shown[i]);
-                Assert.Equal(locations[i], button.Location);
-            }
-            foreach (string name in hidden)
-            {
-                Assert.False(Ui.Find<PictureBox>(menu, name).Visible, name);
+                Form menu = OpenMenu(() => platform ? (Form)new PlatformMenuForm() : new MeetingMenuForm(), "1002");
+                for (int i = 0; i < shown.Length; i++)
+                {
+                    PictureBox button = Ui.Find<PictureBox>(menu, shown[i]);
+                    Assert.True(button.Visible, shown[i]);
+                    Assert.Equal(locations[i], button.Location);
+                }
+                foreach (string name in hidden)
+                {
+                    Assert.False(Ui.Find<PictureBox>(menu, name).Visible, name);
+                }
+                menu.Close();
             }
         }
 
