@@ -1,14 +1,8 @@
 using System;
-using System.Collections.Concurrent;
 using System.Data;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Linq;
-using System.Net.Sockets;
-using System.Web;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
-using RestSharp;
 namespace mimenex
 {
     public class MeetingMenuForm : Form
