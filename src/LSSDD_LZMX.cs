@@ -80,7 +80,7 @@ namespace mimenex
                         //新的数据字典打标签
                         sb1.AppendFormat(SqlHelper.Scalar(sql1), EscapeSql(RetailerID));
                         DataTable dt = new DataTable();
-                        dt = SqlHelper.dt(sb1.ToString());
+                        dt = SqlHelper.Table(sb1.ToString());
                         if (dt.Rows.Count > 0)
                         {
                             dataGridView1.DataSource = null;
@@ -122,7 +122,7 @@ namespace mimenex
                         //新的数据字典打标签
                         sb1.AppendFormat(SqlHelper.Scalar(sql1), EscapeSql(AccountID), EscapeSql(WangDianID));
                         DataTable dt = new DataTable();
-                        dt = SqlHelper.dt(sb1.ToString());
+                        dt = SqlHelper.Table(sb1.ToString());
                         if (dt.Rows.Count > 0)
                         {
                             dataGridView1.DataSource = null;
@@ -201,7 +201,7 @@ namespace mimenex
                 wait.ShowLoading("数据正在导出……");
                 try
                 {
-                    SqlHelper.ExplortEXcel_SaveFileName(file, dataGridView1);
+                    SqlHelper.ExportExcel(file, dataGridView1);
                     wait.CloseWaitForm();
                     MessageBox.Show("数据导出成功!\r\n\r\n文件位置：" + file, "提示", MessageBoxButtons.OK);
                 }

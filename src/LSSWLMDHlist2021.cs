@@ -99,7 +99,7 @@ namespace mimenex
                 sb.AppendFormat(SqlHelper.Scalar(strsqlrizhi), (LSSID ?? "").Replace("'", "''"), NF.Text.Trim().Replace("'", "''"));
 
                 DataTable dt2 = new DataTable();
-                dt2 = SqlHelper.dt(sb.ToString());
+                dt2 = SqlHelper.Table(sb.ToString());
                 if (dt2.Rows.Count == 0)
                 {
                     this.dataGridView1.DataSource = null;

@@ -69,7 +69,7 @@ namespace mimenex
                 {
                     try
                     {
-                        SqlHelper.ExplortEXcel_SaveFileName(ppp, dataGridView1);
+                        SqlHelper.ExportExcel(ppp, dataGridView1);
 
                         // The wait form is closed before the message box so the box is not left
                         // behind it.
@@ -126,7 +126,7 @@ namespace mimenex
                 sb.AppendFormat(SqlHelper.Scalar(strsqlrizhi), (RetailerID ?? "").Replace("'", "''"));
 
                 DataTable dt2 = new DataTable();
-                dt2 = SqlHelper.dt(sb.ToString());
+                dt2 = SqlHelper.Table(sb.ToString());
                 if (dt2.Rows.Count > 0)
                 {
                     this.dataGridView1.DataSource = null;

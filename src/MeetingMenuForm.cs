@@ -37,7 +37,7 @@ namespace mimenex
                     pictureBox5.Visible = true;
                     BTID++;
                     DataTable dt = new DataTable();
-                    dt = SqlHelper.dt(string.Format(Locationtpl, BTID));
+                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
                     int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
                     int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
 
@@ -52,7 +52,7 @@ namespace mimenex
                     pictureBox1.Visible = true;
                     BTID++;
                     DataTable dt = new DataTable();
-                    dt = SqlHelper.dt(string.Format(Locationtpl, BTID));
+                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
                     int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
                     int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
 
@@ -67,7 +67,7 @@ namespace mimenex
                     pictureBox2.Visible = true;
                     BTID++;
                     DataTable dt = new DataTable();
-                    dt = SqlHelper.dt(string.Format(Locationtpl, BTID));
+                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
                     int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
                     int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
 
@@ -82,7 +82,7 @@ namespace mimenex
                     pictureBox4.Visible = true;
                     BTID++;
                     DataTable dt = new DataTable();
-                    dt = SqlHelper.dt(string.Format(Locationtpl, BTID));
+                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
                     int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
                     int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
 
@@ -97,7 +97,7 @@ namespace mimenex
                     pictureBox3.Visible = true;
                     BTID++;
                     DataTable dt = new DataTable();
-                    dt = SqlHelper.dt(string.Format(Locationtpl, BTID));
+                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
                     int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
                     int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
 

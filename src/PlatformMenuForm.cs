@@ -39,7 +39,7 @@ namespace mimenex
                     pictureBox1.Visible = true;
                     PlatformMenuForm.BTID++;
                     DataTable dataTable = new DataTable();
-                    dataTable = SqlHelper.dt(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
+                    dataTable = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
                     int x = Convert.ToInt16(dataTable.Rows[0][0].ToString());
                     int y = Convert.ToInt16(dataTable.Rows[0][1].ToString());
                     pictureBox1.Location = new Point(x, y);
@@ -53,7 +53,7 @@ namespace mimenex
                     pictureBox4.Visible = true;
                     PlatformMenuForm.BTID++;
                     DataTable dataTable2 = new DataTable();
-                    dataTable2 = SqlHelper.dt(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
+                    dataTable2 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
                     int x2 = Convert.ToInt16(dataTable2.Rows[0][0].ToString());
                     int y2 = Convert.ToInt16(dataTable2.Rows[0][1].ToString());
                     pictureBox4.Location = new Point(x2, y2);
@@ -67,7 +67,7 @@ namespace mimenex
                     pictureBox2.Visible = true;
                     PlatformMenuForm.BTID++;
                     DataTable dataTable3 = new DataTable();
-                    dataTable3 = SqlHelper.dt(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
+                    dataTable3 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
                     int x3 = Convert.ToInt16(dataTable3.Rows[0][0].ToString());
                     int y3 = Convert.ToInt16(dataTable3.Rows[0][1].ToString());
                     pictureBox2.Location = new Point(x3, y3);
@@ -81,7 +81,7 @@ namespace mimenex
                     pictureBox3.Visible = true;
                     PlatformMenuForm.BTID++;
                     DataTable dataTable4 = new DataTable();
-                    dataTable4 = SqlHelper.dt(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
+                    dataTable4 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
                     int x4 = Convert.ToInt16(dataTable4.Rows[0][0].ToString());
                     int y4 = Convert.ToInt16(dataTable4.Rows[0][1].ToString());
                     pictureBox3.Location = new Point(x4, y4);
@@ -95,7 +95,7 @@ namespace mimenex
                     pictureBox5.Visible = true;
                     PlatformMenuForm.BTID++;
                     DataTable dataTable5 = new DataTable();
-                    dataTable5 = SqlHelper.dt(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
+                    dataTable5 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
                     int x5 = Convert.ToInt16(dataTable5.Rows[0][0].ToString());
                     int y5 = Convert.ToInt16(dataTable5.Rows[0][1].ToString());
                     pictureBox5.Location = new Point(x5, y5);
@@ -109,7 +109,7 @@ namespace mimenex
                     pictureBox6.Visible = true;
                     PlatformMenuForm.BTID++;
                     DataTable dataTable6 = new DataTable();
-                    dataTable6 = SqlHelper.dt(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
+                    dataTable6 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
                     int x6 = Convert.ToInt16(dataTable6.Rows[0][0].ToString());
                     int y6 = Convert.ToInt16(dataTable6.Rows[0][1].ToString());
                     pictureBox6.Location = new Point(x6, y6);

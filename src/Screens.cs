@@ -49,7 +49,7 @@ namespace mimenex
         {
             try
             {
-                DataTable dt = SqlHelper.dt(SqlHelper.Scalar(templateSql));
+                DataTable dt = SqlHelper.Table(SqlHelper.Scalar(templateSql));
                 dataGridView1.DataSource = dt;
                 groupBox1.Text = Text + "： " + dt.Rows.Count.ToString() + " 条";
             }

@@ -42,7 +42,7 @@ namespace mimenex
             }
         }
 
-        public static DataTable dt(string sql)
+        public static DataTable Table(string sql)
         {
             using (DbConnection conn = Open())
             using (DbCommand cmd = conn.CreateCommand())
@@ -74,7 +74,7 @@ namespace mimenex
         /// <summary>
         /// Writes the grid's column headers and rows to the .xlsx file.
         /// </summary>
-        public static void ExplortEXcel_SaveFileName(string file, DataGridView grid)
+        public static void ExportExcel(string file, DataGridView grid)
         {
             IWorkbook book = new XSSFWorkbook();
             ISheet sheet = book.CreateSheet("Sheet1");
