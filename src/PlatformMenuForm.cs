@@ -29,90 +29,84 @@ namespace mimenex
         {
             try
             {
-                string sql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=3  ";
-                PlatformMenuForm.PermissionQueryTemplate = Convert.ToString(SqlHelper.Scalar(sql));
-                string sql2 = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=5  ";
-                PlatformMenuForm.Locationtpl = Convert.ToString(SqlHelper.Scalar(sql2));
-                PlatformMenuForm.BTID = 0;
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "DNHSMGL"))) > 0)
+                string permissionSql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=3  ";
+                PermissionQueryTemplate = SqlHelper.Scalar(permissionSql);
+                string locationSql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=5  ";
+                Locationtpl = SqlHelper.Scalar(locationSql);
+                BTID = 0;
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "DNHSMGL"))) > 0)
                 {
                     pictureBox1.Visible = true;
-                    PlatformMenuForm.BTID++;
-                    DataTable dataTable = new DataTable();
-                    dataTable = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
-                    int x = Convert.ToInt16(dataTable.Rows[0][0].ToString());
-                    int y = Convert.ToInt16(dataTable.Rows[0][1].ToString());
+                    BTID++;
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
                     pictureBox1.Location = new Point(x, y);
                 }
                 else
                 {
                     pictureBox1.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "DNHSXYHGL"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "DNHSXYHGL"))) > 0)
                 {
                     pictureBox4.Visible = true;
-                    PlatformMenuForm.BTID++;
-                    DataTable dataTable2 = new DataTable();
-                    dataTable2 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
-                    int x2 = Convert.ToInt16(dataTable2.Rows[0][0].ToString());
-                    int y2 = Convert.ToInt16(dataTable2.Rows[0][1].ToString());
-                    pictureBox4.Location = new Point(x2, y2);
+                    BTID++;
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    pictureBox4.Location = new Point(x, y);
                 }
                 else
                 {
                     pictureBox4.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "PushGL"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "PushGL"))) > 0)
                 {
                     pictureBox2.Visible = true;
-                    PlatformMenuForm.BTID++;
-                    DataTable dataTable3 = new DataTable();
-                    dataTable3 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
-                    int x3 = Convert.ToInt16(dataTable3.Rows[0][0].ToString());
-                    int y3 = Convert.ToInt16(dataTable3.Rows[0][1].ToString());
-                    pictureBox2.Location = new Point(x3, y3);
+                    BTID++;
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    pictureBox2.Location = new Point(x, y);
                 }
                 else
                 {
                     pictureBox2.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "QSGL"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "QSGL"))) > 0)
                 {
                     pictureBox3.Visible = true;
-                    PlatformMenuForm.BTID++;
-                    DataTable dataTable4 = new DataTable();
-                    dataTable4 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
-                    int x4 = Convert.ToInt16(dataTable4.Rows[0][0].ToString());
-                    int y4 = Convert.ToInt16(dataTable4.Rows[0][1].ToString());
-                    pictureBox3.Location = new Point(x4, y4);
+                    BTID++;
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    pictureBox3.Location = new Point(x, y);
                 }
                 else
                 {
                     pictureBox3.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "DNHSXPG"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "DNHSXPG"))) > 0)
                 {
                     pictureBox5.Visible = true;
-                    PlatformMenuForm.BTID++;
-                    DataTable dataTable5 = new DataTable();
-                    dataTable5 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
-                    int x5 = Convert.ToInt16(dataTable5.Rows[0][0].ToString());
-                    int y5 = Convert.ToInt16(dataTable5.Rows[0][1].ToString());
-                    pictureBox5.Location = new Point(x5, y5);
+                    BTID++;
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    pictureBox5.Location = new Point(x, y);
                 }
                 else
                 {
                     pictureBox5.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PlatformMenuForm.PermissionQueryTemplate, SqlHelper.UserID, "DNHSMBI"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "DNHSMBI"))) > 0)
                 {
                     pictureBox6.Visible = true;
-                    PlatformMenuForm.BTID++;
-                    DataTable dataTable6 = new DataTable();
-                    dataTable6 = SqlHelper.Table(string.Format(PlatformMenuForm.Locationtpl, PlatformMenuForm.BTID));
-                    int x6 = Convert.ToInt16(dataTable6.Rows[0][0].ToString());
-                    int y6 = Convert.ToInt16(dataTable6.Rows[0][1].ToString());
-                    pictureBox6.Location = new Point(x6, y6);
+                    BTID++;
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    pictureBox6.Location = new Point(x, y);
                 }
                 else
                 {
@@ -129,7 +123,7 @@ namespace mimenex
         {
             try
             {
-                bool flag = false;
+                bool alreadyOpen = false;
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSMTJ" == form.Name)
@@ -138,10 +132,10 @@ namespace mimenex
                         form.Activate();
                         form.Focus();
                         form.WindowState = FormWindowState.Normal;
-                        flag = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (!flag)
+                if (!alreadyOpen)
                 {
                     if (0 == SqlHelper.QX(""))
                     {
@@ -163,7 +157,7 @@ namespace mimenex
         {
             try
             {
-                bool flag = false;
+                bool alreadyOpen = false;
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("RobotPush" == form.Name)
@@ -172,10 +166,10 @@ namespace mimenex
                         form.Activate();
                         form.Focus();
                         form.WindowState = FormWindowState.Normal;
-                        flag = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (!flag)
+                if (!alreadyOpen)
                 {
                     if (0 == SqlHelper.QX("PushGL"))
                     {
@@ -197,7 +191,7 @@ namespace mimenex
         {
             try
             {
-                bool flag = false;
+                bool alreadyOpen = false;
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("LSSQSGL" == form.Name)
@@ -206,10 +200,10 @@ namespace mimenex
                         form.Activate();
                         form.Focus();
                         form.WindowState = FormWindowState.Normal;
-                        flag = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (!flag)
+                if (!alreadyOpen)
                 {
                     if (0 == SqlHelper.QX("QSGL"))
                     {
@@ -231,7 +225,7 @@ namespace mimenex
         {
             try
             {
-                bool flag = false;
+                bool alreadyOpen = false;
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSXYHGL" == form.Name)
@@ -240,10 +234,10 @@ namespace mimenex
                         form.Activate();
                         form.Focus();
                         form.WindowState = FormWindowState.Normal;
-                        flag = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (!flag)
+                if (!alreadyOpen)
                 {
                     if (0 == SqlHelper.QX(""))
                     {
@@ -261,11 +255,11 @@ namespace mimenex
             }
         }
 
-        private void pictureBox5_Click_1(object sender, EventArgs e)
+        private void pictureBox5_Click(object sender, EventArgs e)
         {
             try
             {
-                bool flag = false;
+                bool alreadyOpen = false;
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSXPG" == form.Name)
@@ -274,10 +268,10 @@ namespace mimenex
                         form.Activate();
                         form.Focus();
                         form.WindowState = FormWindowState.Normal;
-                        flag = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (!flag)
+                if (!alreadyOpen)
                 {
                     if (0 == SqlHelper.QX(""))
                     {
@@ -299,7 +293,7 @@ namespace mimenex
         {
             try
             {
-                bool flag = false;
+                bool alreadyOpen = false;
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if ("DNHSMBI" == form.Name)
@@ -308,10 +302,10 @@ namespace mimenex
                         form.Activate();
                         form.Focus();
                         form.WindowState = FormWindowState.Normal;
-                        flag = true;
+                        alreadyOpen = true;
                     }
                 }
-                if (!flag)
+                if (!alreadyOpen)
                 {
                     if (0 == SqlHelper.QX(""))
                     {
@@ -340,7 +334,7 @@ namespace mimenex
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(mimenex.PlatformMenuForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(mimenex.PlatformMenuForm));
             pictureBox3 = new System.Windows.Forms.PictureBox();
             pictureBox2 = new System.Windows.Forms.PictureBox();
             pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -413,7 +407,7 @@ namespace mimenex
             pictureBox5.TabIndex = 22;
             pictureBox5.TabStop = false;
             pictureBox5.Visible = false;
-            pictureBox5.Click += new System.EventHandler(this.pictureBox5_Click_1);
+            pictureBox5.Click += new System.EventHandler(this.pictureBox5_Click);
             // 
             // pictureBox6
             // 
@@ -431,7 +425,7 @@ namespace mimenex
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject("$this.BackgroundImage");
+            this.BackgroundImage = (System.Drawing.Image)resources.GetObject("$this.BackgroundImage");
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(1149, 490);
             this.Controls.Add(pictureBox6);
@@ -443,7 +437,7 @@ namespace mimenex
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-            this.Icon = ((System.Drawing.Icon)(componentResourceManager.GetObject("$this.Icon")));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Margin = new System.Windows.Forms.Padding(5);
             this.Name = "Class03";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
