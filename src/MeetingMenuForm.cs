@@ -19,7 +19,7 @@ namespace mimenex
             AutoScaleMode = AutoScaleMode.Dpi;
             InitializeComponent();
         }
-        public static string PermissionQueryText;
+        public static string PermissionQueryTemplate;
         public static string Locationtpl;
         private void MeetingMenuForm_Load(object sender, EventArgs e)
         {
@@ -27,90 +27,85 @@ namespace mimenex
             {
 
 
-                string xx = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=3  ";
-                PermissionQueryText = Convert.ToString(SqlHelper.Scalar(xx));
-                string sql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=5  ";
-                Locationtpl=Convert.ToString(SqlHelper.Scalar(sql));
+                string permissionSql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=3  ";
+                PermissionQueryTemplate = SqlHelper.Scalar(permissionSql);
+                string locationSql = "SELECT   FLname \r\n  FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]\r\n  where  LXID=0  AND   FLID=5  ";
+                Locationtpl=SqlHelper.Scalar(locationSql);
                 BTID = 0;
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryText, SqlHelper.UserID,"MTGL"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID,"MTGL"))) > 0)
                 {
                     pictureBox5.Visible = true;
                     BTID++;
-                    DataTable dt = new DataTable();
-                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
-                    int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
-                    int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
 
-                    this.pictureBox5.Location = new System.Drawing.Point(fileLEFT, fileTOP);
+                    this.pictureBox5.Location = new System.Drawing.Point(x, y);
                 }
                 else
                 {
                     pictureBox5.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryText, SqlHelper.UserID, "MTQD"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "MTQD"))) > 0)
                 {
                     pictureBox1.Visible = true;
                     BTID++;
-                    DataTable dt = new DataTable();
-                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
-                    int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
-                    int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
 
-                    this.pictureBox1.Location = new System.Drawing.Point(fileLEFT, fileTOP);
+                    this.pictureBox1.Location = new System.Drawing.Point(x, y);
                 }
                 else
                 {
                     pictureBox1.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryText, SqlHelper.UserID, "SJTJ"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "SJTJ"))) > 0)
                 {
                     pictureBox2.Visible = true;
                     BTID++;
-                    DataTable dt = new DataTable();
-                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
-                    int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
-                    int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
 
-                    this.pictureBox2.Location = new System.Drawing.Point(fileLEFT, fileTOP);
+                    this.pictureBox2.Location = new System.Drawing.Point(x, y);
                 }
                 else
                 {
                     pictureBox2.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryText, SqlHelper.UserID, "BMMTGL"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "BMMTGL"))) > 0)
                 {
                     pictureBox4.Visible = true;
                     BTID++;
-                    DataTable dt = new DataTable();
-                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
-                    int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
-                    int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
 
-                    this.pictureBox4.Location = new System.Drawing.Point(fileLEFT, fileTOP);
+                    this.pictureBox4.Location = new System.Drawing.Point(x, y);
                 }
                 else
                 {
                     pictureBox4.Visible = false;
                 }
-                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryText, SqlHelper.UserID, "XCXMTGL"))) > 0)
+                if (Convert.ToInt32(SqlHelper.Scalar(string.Format(PermissionQueryTemplate, SqlHelper.UserID, "XCXMTGL"))) > 0)
                 {
                     pictureBox3.Visible = true;
                     BTID++;
-                    DataTable dt = new DataTable();
-                    dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
-                    int fileLEFT = Convert.ToInt16(dt.Rows[0][0].ToString());
-                    int fileTOP = Convert.ToInt16(dt.Rows[0][1].ToString());
+                    DataTable dt = SqlHelper.Table(string.Format(Locationtpl, BTID));
+                    int x = Convert.ToInt16(dt.Rows[0][0].ToString());
+                    int y = Convert.ToInt16(dt.Rows[0][1].ToString());
 
-                    this.pictureBox3.Location = new System.Drawing.Point(fileLEFT, fileTOP);
+                    this.pictureBox3.Location = new System.Drawing.Point(x, y);
                 }
                 else
                 {
                     pictureBox3.Visible = false;
                 }
             }
-            catch (Exception ss)
+            catch (Exception ex)
             {
-                MessageBox.Show(ss.Message,"提示");
+                MessageBox.Show(ex.Message,"提示");
             }
         }
         public static int BTID;
@@ -122,7 +117,7 @@ namespace mimenex
         private void pictureBox1_Click(object sender, EventArgs e)
         {
             try {
-                bool b = false;//标记，用于判断该窗体是否已经打开过
+                bool alreadyOpen = false;//标记，用于判断该窗体是否已经打开过
                 foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("MTQD" == frm.Name)
@@ -131,19 +126,18 @@ namespace mimenex
                         frm.Activate();//如果该窗体已经打开，则让它获得焦点
                         frm.Focus();
                         frm.WindowState = FormWindowState.Normal;//还原窗体
-                        b = true;
+                        alreadyOpen = true;
                     }
 
                 }
-                if (!b)
+                if (!alreadyOpen)
                 {
                     if (SqlHelper.QX("MTQD") == 0)
                     {
                         MessageBox.Show("您没有权限进入会议报名签到管理界面！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    MeetingCheckInForm Fm8 = new MeetingCheckInForm();
-                    Fm8.Show();
+                    new MeetingCheckInForm().Show();
                 }
             }
             catch (Exception ex)
@@ -163,7 +157,7 @@ namespace mimenex
         {
             try
             {
-                bool b = false;//标记，用于判断该窗体是否已经打开过
+                bool alreadyOpen = false;//标记，用于判断该窗体是否已经打开过
                 foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("SJTJ" == frm.Name)
@@ -172,19 +166,18 @@ namespace mimenex
                         frm.Activate();//如果该窗体已经打开，则让它获得焦点
                         frm.Focus();
                         frm.WindowState = FormWindowState.Normal;//还原窗体
-                        b = true;
+                        alreadyOpen = true;
                     }
 
                 }
-                if (!b)
+                if (!alreadyOpen)
                 {
                     if (SqlHelper.QX("SJTJ") == 0)
                     {
                         MessageBox.Show("您没有权限进入会议报名数据统计界面！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    DataStatisticsForm Fm8 = new DataStatisticsForm();
-                    Fm8.Show();
+                    new DataStatisticsForm().Show();
                 }
             }
             catch (Exception ex)
@@ -198,7 +191,7 @@ namespace mimenex
         {
             try
             {
-                bool b = false;//标记，用于判断该窗体是否已经打开过
+                bool alreadyOpen = false;//标记，用于判断该窗体是否已经打开过
                 foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("DNHJYGL" == frm.Name)
@@ -207,19 +200,18 @@ namespace mimenex
                         frm.Activate();//如果该窗体已经打开，则让它获得焦点
                         frm.Focus();
                         frm.WindowState = FormWindowState.Normal;//还原窗体
-                        b = true;
+                        alreadyOpen = true;
                     }
 
                 }
-                if (!b)
+                if (!alreadyOpen)
                 {
                     if (SqlHelper.QX("") == 0)
                     {
                         MessageBox.Show("您没有权限进入大农户经营会议管理界面！          ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    HouseholdMeetingForm Fm8 = new HouseholdMeetingForm();
-                    Fm8.Show();
+                    new HouseholdMeetingForm().Show();
                 }
             }
             catch (Exception ex)
@@ -233,7 +225,7 @@ namespace mimenex
         {
             try
             {
-                bool b = false;//标记，用于判断该窗体是否已经打开过
+                bool alreadyOpen = false;//标记，用于判断该窗体是否已经打开过
                 foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("BMMTGL" == frm.Name)
@@ -242,19 +234,18 @@ namespace mimenex
                         frm.Activate();//如果该窗体已经打开，则让它获得焦点
                         frm.Focus();
                         frm.WindowState = FormWindowState.Normal;//还原窗体
-                        b = true;
+                        alreadyOpen = true;
                     }
 
                 }
-                if (!b)
+                if (!alreadyOpen)
                 {
                     if (SqlHelper.QX("") == 0)
                     {
                         MessageBox.Show("您没有权限进入报名小程序会议管理界面！   ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    MiniProgramMeetingForm Fm8 = new MiniProgramMeetingForm();
-                    Fm8.Show();
+                    new MiniProgramMeetingForm().Show();
                 }
             }
             catch (Exception ex)
@@ -270,7 +261,7 @@ namespace mimenex
             //上报管理
             try
             {
-                bool b = false;//标记，用于判断该窗体是否已经打开过
+                bool alreadyOpen = false;//标记，用于判断该窗体是否已经打开过
                 foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())//遍历所有已打开的窗体
                 {
                     if ("MTGL" == frm.Name)
@@ -279,19 +270,18 @@ namespace mimenex
                         frm.Activate();//如果该窗体已经打开，则让它获得焦点
                         frm.Focus();
                         frm.WindowState = FormWindowState.Normal;//还原窗体
-                        b = true;
+                        alreadyOpen = true;
                     }
 
                 }
-                if (!b)
+                if (!alreadyOpen)
                 {
                     if (SqlHelper.QX("MTGL") == 0)
                     {
                         MessageBox.Show("您没有权限进入会议上报管理界面！   ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
-                    MeetingReportForm Fm8 = new MeetingReportForm();
-                    Fm8.Show();
+                    new MeetingReportForm().Show();
                 }
             }
             catch (Exception ex)
