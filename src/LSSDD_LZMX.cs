@@ -68,19 +68,18 @@ namespace mimenex
                 if (LXID == 1)
                 {
                     this.Text = "零售商累转明细";
-                    SimpleLoading obgfrm = new SimpleLoading(this);
-                    Wait wait = new Wait(obgfrm);
+                    SimpleLoading loading = new SimpleLoading(this);
+                    Wait wait = new Wait(loading);
                     wait.ShowLoading("签到明细正在处理请稍候……");
                     try
                     {
-                        string sql1 = @"SELECT   FLname 
+                        string sql = @"SELECT   FLname 
   FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]
   where  LXID=50  AND   FLID=15";
-                        StringBuilder sb1 = new StringBuilder();
+                        StringBuilder sb = new StringBuilder();
                         //新的数据字典打标签
-                        sb1.AppendFormat(SqlHelper.Scalar(sql1), EscapeSql(RetailerID));
-                        DataTable dt = new DataTable();
-                        dt = SqlHelper.Table(sb1.ToString());
+                        sb.AppendFormat(SqlHelper.Scalar(sql), EscapeSql(RetailerID));
+                        DataTable dt = SqlHelper.Table(sb.ToString());
                         if (dt.Rows.Count > 0)
                         {
                             dataGridView1.DataSource = null;
@@ -93,12 +92,12 @@ namespace mimenex
                             groupBox1.Text = "累转明细：  无数据";
                         }
                     }
-                    catch (Exception dx)
+                    catch (Exception ex)
                     {
                         // The finally block runs after this as well, so CloseWaitForm must
                         // tolerate being called twice.
                         wait.CloseWaitForm();
-                        MessageBox.Show(dx.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                     finally
@@ -110,19 +109,18 @@ namespace mimenex
                 if (LXID == 2)
                 {
                     this.Text = "零售商累转明细";
-                    SimpleLoading obgfrm = new SimpleLoading(this);
-                    Wait wait = new Wait(obgfrm);
+                    SimpleLoading loading = new SimpleLoading(this);
+                    Wait wait = new Wait(loading);
                     wait.ShowLoading("邀约明细正在处理请稍候……");
                     try
                     {
-                        string sql1 = @"SELECT   FLname 
+                        string sql = @"SELECT   FLname 
   FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]
   where  LXID=50  AND   FLID=16";
-                        StringBuilder sb1 = new StringBuilder();
+                        StringBuilder sb = new StringBuilder();
                         //新的数据字典打标签
-                        sb1.AppendFormat(SqlHelper.Scalar(sql1), EscapeSql(AccountID), EscapeSql(WangDianID));
-                        DataTable dt = new DataTable();
-                        dt = SqlHelper.Table(sb1.ToString());
+                        sb.AppendFormat(SqlHelper.Scalar(sql), EscapeSql(AccountID), EscapeSql(WangDianID));
+                        DataTable dt = SqlHelper.Table(sb.ToString());
                         if (dt.Rows.Count > 0)
                         {
                             dataGridView1.DataSource = null;
@@ -135,10 +133,10 @@ namespace mimenex
                             groupBox1.Text = "零售商明细：  无数据";
                         }
                     }
-                    catch (Exception dx)
+                    catch (Exception ex)
                     {
                         wait.CloseWaitForm();
-                        MessageBox.Show(dx.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                     finally
@@ -170,24 +168,24 @@ namespace mimenex
                     return;
                 }
                 string file = "";
-                string s = "";
-                SaveFileDialog savefiledb = new SaveFileDialog();
-                savefiledb.DefaultExt = "xlsx";
-                savefiledb.Filter = "Excel文件|*.xlsx";
+                string fileName = "";
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.DefaultExt = "xlsx";
+                saveFileDialog.Filter = "Excel文件|*.xlsx";
 
                 if (LXID == 1)
                 {
                     // The name ends in a minute-precision stamp, so two exports within the same
                     // minute propose the same file name.
-                    s = "零售商累转明细" + DateTime.Now.ToString("yyyyMMddHHmm");
+                    fileName = "零售商累转明细" + DateTime.Now.ToString("yyyyMMddHHmm");
                 }
                 if (LXID == 2)
                 {
-                    s = "零售商累转汇总明细" + DateTime.Now.ToString("yyyyMMddHHmm");
+                    fileName = "零售商累转汇总明细" + DateTime.Now.ToString("yyyyMMddHHmm");
                 }
-                savefiledb.FileName = s;
-                savefiledb.ShowDialog();
-                file = savefiledb.FileName;
+                saveFileDialog.FileName = fileName;
+                saveFileDialog.ShowDialog();
+                file = saveFileDialog.FileName;
                 // The dialog result is not read. A confirmed save gets ".xlsx" from DefaultExt,
                 // while a cancelled dialog leaves the preset name, which has no dot. This check is
                 // what ends the export on cancel.
@@ -196,8 +194,8 @@ namespace mimenex
 
                     return;
                 }
-                SimpleLoading obgfrm = new SimpleLoading(this);
-                Wait wait = new Wait(obgfrm);
+                SimpleLoading loading = new SimpleLoading(this);
+                Wait wait = new Wait(loading);
                 wait.ShowLoading("数据正在导出……");
                 try
                 {
@@ -205,10 +203,10 @@ namespace mimenex
                     wait.CloseWaitForm();
                     MessageBox.Show("数据导出成功!\r\n\r\n文件位置：" + file, "提示", MessageBoxButtons.OK);
                 }
-                catch (Exception db)
+                catch (Exception ex)
                 {
                     wait.CloseWaitForm();
-                    MessageBox.Show(db.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
                 finally
@@ -241,9 +239,9 @@ namespace mimenex
                 // Must be switched before the constructor, because the new instance's Load reads
                 // the shared LXID.
                 LXID = 1;
-                LSSDD_LZMX lsdw = new LSSDD_LZMX();
-                lsdw.ShowDialog();
-                lsdw.Dispose();
+                LSSDD_LZMX detail = new LSSDD_LZMX();
+                detail.ShowDialog();
+                detail.Dispose();
                 // Restored after the modal dialog closes, so this instance's export name and
                 // double-click keep summary behaviour.
                 LXID = 2;
