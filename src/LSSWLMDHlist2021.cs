@@ -12,13 +12,11 @@ namespace mimenex
 
     /// <summary>
     /// 零售商物流码兑换明细
+    /// Lists one retailer's redemptions for a chosen year. The caller sets the static LSSID
+    /// before showing the form, and an unset ID is queried as an empty string.
     /// </summary>
     public class LSSWLMDHlist2021 : Form
     {
-        /// <summary>
-        /// Lists one retailer's redemptions for a chosen year. The caller sets the static LSSID
-        /// before showing the form, and an unset ID is queried as an empty string.
-        /// </summary>
         private GroupBox groupBox1;
         private DataGridView dataGridView1;
         private SkinEngine skinEngine1;
@@ -60,9 +58,9 @@ namespace mimenex
 
                 this.Text = LSSName + "——" + NF.Text.Trim() + "年物流码兑换明细";
             }
-            catch (Exception er)
+            catch (Exception ex)
             {
-                MessageBox.Show(er.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -93,14 +91,13 @@ namespace mimenex
                 // The stored template is a composite format string. {0} takes the retailer ID and
                 // {1} takes the year, both with single quotes doubled. Any literal brace in it
                 // must be doubled, or AppendFormat throws.
-                string strsqlrizhi = @"SELECT   FLname 
+                string sql = @"SELECT   FLname 
   FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]
   where  LXID=35 AND   FLID=29";
-                sb.AppendFormat(SqlHelper.Scalar(strsqlrizhi), (LSSID ?? "").Replace("'", "''"), NF.Text.Trim().Replace("'", "''"));
+                sb.AppendFormat(SqlHelper.Scalar(sql), (LSSID ?? "").Replace("'", "''"), NF.Text.Trim().Replace("'", "''"));
 
-                DataTable dt2 = new DataTable();
-                dt2 = SqlHelper.Table(sb.ToString());
-                if (dt2.Rows.Count == 0)
+                DataTable dt = SqlHelper.Table(sb.ToString());
+                if (dt.Rows.Count == 0)
                 {
                     this.dataGridView1.DataSource = null;
                     MessageBox.Show(LSSName + " 暂无" + NF.Text.Trim() + "年物流码兑换明细数据！        ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -108,23 +105,23 @@ namespace mimenex
                 else
                 {
                     this.dataGridView1.DataSource = null;
-                    this.dataGridView1.DataSource = dt2;
+                    this.dataGridView1.DataSource = dt;
 
                     // The result must have a 件数 column, or Compute throws into the message box.
                     // When every 件数 is null the sum is DBNull, whose text is empty, hence the "0".
                     // Example: three rows with 5, 7 and 2 give "3条 合计件数： 14".
-                    string dxnl = dt2.Compute("sum(件数)", "true").ToString();
-                    if (dxnl == "")
+                    string total = dt.Compute("sum(件数)", "true").ToString();
+                    if (total == "")
                     {
-                        dxnl = "0";
+                        total = "0";
                     }
-                    groupBox1.Text = NF.Text.Trim() + "年物流码兑换明细：   " + dt2.Rows.Count.ToString() + "条   合计件数： " + dxnl + "";
+                    groupBox1.Text = NF.Text.Trim() + "年物流码兑换明细：   " + dt.Rows.Count.ToString() + "条   合计件数： " + total;
                 }
 
             }
-            catch (Exception ee)
+            catch (Exception ex)
             {
-                MessageBox.Show(ee.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
