@@ -43,43 +43,42 @@ namespace mimenex
                     MessageBox.Show("列表内无数据，请检查！       ", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                string ppp = "";
-                string Filename;
-                Filename = "零售商日志记录";
+                string file = "";
+                string fileName = "零售商日志记录";
 
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-                saveFileDialog1.DefaultExt = "xlsx";
-                saveFileDialog1.Filter = "Excel文件|*.xlsx";
-                saveFileDialog1.FileName = Filename;
-                saveFileDialog1.ShowDialog();
-                ppp = saveFileDialog1.FileName;
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.DefaultExt = "xlsx";
+                saveFileDialog.Filter = "Excel文件|*.xlsx";
+                saveFileDialog.FileName = fileName;
+                saveFileDialog.ShowDialog();
+                file = saveFileDialog.FileName;
                 // The dialog result is not checked. On cancel FileName keeps the default, which
                 // has no dot, so this test is what ends the export. A chosen name gets ".xlsx"
                 // from DefaultExt.
-                if (ppp.IndexOf(".") < 0)
+                if (file.IndexOf(".") < 0)
                 {
                     return;
                 }
 
-                SimpleLoading simple = new SimpleLoading(this);
-                Wait wait = new Wait(simple);
+                SimpleLoading loading = new SimpleLoading(this);
+                Wait wait = new Wait(loading);
                 wait.ShowLoading("数据正在导出……");
 
                 try
                 {
                     try
                     {
-                        SqlHelper.ExportExcel(ppp, dataGridView1);
+                        SqlHelper.ExportExcel(file, dataGridView1);
 
                         // The wait form is closed before the message box so the box is not left
                         // behind it.
                         wait.CloseWaitForm();
-                        MessageBox.Show("数据导出成功!\r\n\r\n文件位置：" + ppp + "", "提示", MessageBoxButtons.OK);
+                        MessageBox.Show("数据导出成功!\r\n\r\n文件位置：" + file, "提示", MessageBoxButtons.OK);
                     }
-                    catch (Exception ww)
+                    catch (Exception ex)
                     {
                         wait.CloseWaitForm();
-                        MessageBox.Show(ww.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
                 finally
@@ -89,9 +88,9 @@ namespace mimenex
                     wait.CloseWaitForm();
                 }
             }
-            catch (Exception ee)
+            catch (Exception ex)
             {
-                MessageBox.Show(ee.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -119,20 +118,19 @@ namespace mimenex
                 this.dataGridView1.DefaultCellStyle.SelectionBackColor = Color.DarkCyan;
 
                 // The template has one placeholder, {0}, for the retailer ID with quotes doubled.
-                string strsqlrizhi = @"SELECT   FLname 
+                string sql = @"SELECT   FLname 
   FROM [ValneZo].[dbo].[T_DSJ_DXPTconfig]
   where  LXID=31  AND   FLID=23";
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                sb.AppendFormat(SqlHelper.Scalar(strsqlrizhi), (RetailerID ?? "").Replace("'", "''"));
+                sb.AppendFormat(SqlHelper.Scalar(sql), (RetailerID ?? "").Replace("'", "''"));
 
-                DataTable dt2 = new DataTable();
-                dt2 = SqlHelper.Table(sb.ToString());
-                if (dt2.Rows.Count > 0)
+                DataTable dt = SqlHelper.Table(sb.ToString());
+                if (dt.Rows.Count > 0)
                 {
                     this.dataGridView1.DataSource = null;
-                    this.dataGridView1.DataSource = dt2;
+                    this.dataGridView1.DataSource = dt;
 
-                    groupBox1.Text = "零售商操作日志记录： " + dt2.Rows.Count.ToString() + " 条";
+                    groupBox1.Text = "零售商操作日志记录： " + dt.Rows.Count.ToString() + " 条";
                 }
                 else
                 {
@@ -142,10 +140,10 @@ namespace mimenex
                     this.Close();
                 }
             }
-            catch (Exception ee)
+            catch (Exception ex)
             {
                 // On failure the window stays open with an empty grid.
-                MessageBox.Show(ee.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
